@@ -299,7 +299,7 @@ namespace Prometheus.TypeUtility
         {
             string result = string.Format("{0}:{1}", ts.Minutes, ts.Seconds.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(2, '0'));
 
-            return ts.Hours > 0 ? ts.Hours + ":" + result : result;
+            return ts.Hours > 0 ? ts.Hours + ":" + result.PadLeft(5, '0') : result;
         }
         
        public static T[] ToArray2<T>(this ObservableCollection<T> source)
