@@ -14,6 +14,9 @@ namespace Example
         /// </summary>
         public class Order
         {
+            /// <summary>
+            /// Клиент заказа
+            /// </summary>
             public Customer Customer { get; set; }
         }
 
@@ -22,6 +25,9 @@ namespace Example
         /// </summary>
         public class Customer
         {
+            /// <summary>
+            /// Имя клиента
+            /// </summary>
             public string Name { get; set; }
         }
 
