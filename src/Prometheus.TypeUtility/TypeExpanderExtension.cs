@@ -103,8 +103,7 @@ namespace Prometheus.TypeUtility
             PropertyInfo info = obj.GetType().GetProperty(property);
             if (info != null)
             {
-                object value = info.GetValue(obj, null);
-                return value;
+                return info.GetValue(obj, null);
             }
 
             throw new InvalidOperationException(string.Format("Свойство {0} не найдено", property));
@@ -119,8 +118,7 @@ namespace Prometheus.TypeUtility
         /// <returns>Значение свойства</returns>
         public static TValType GetProperty<TValType>(this object obj, string property)
         {
-            object val = GetProperty(obj, property);
-            return (TValType)val;
+            return (TValType)GetProperty(obj, property);
         }
 
         /// <summary>
